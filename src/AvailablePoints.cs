@@ -1,0 +1,36 @@
+using UnityEngine;
+using TMPro;
+
+/// <summary>
+/// Shows the saved point total, rewriting the text only when the stored value changes so the string
+/// is not rebuilt every frame.
+/// </summary>
+public class AvailablePoints : MonoBehaviour
+{
+    public TextMeshProUGUI pointsText; // Caixa de texto para exibir os pontos dispon√≠veis
+
+    /// <summary>
+    /// Starts at -1, which a saved total never equals on first read, so the first Update always
+    /// writes the text.
+    /// </summary>
+    private int lastPoints = -1; // Armazena o √∫ltimo n√∫mero de pontos exibidos
+
+    void Start()
+    {
+        // Inicializar lastPoints para garantir que o texto seja atualizado na primeira chamada de Update
+        lastPoints = -1;
+    }
+
+    void Update()
+    {
+        // Obter o n√∫mero de pontos dispon√≠veis do PlayerPrefs
+        int availablePoints = PlayerPrefs.GetInt("availablePoints", 0);
+
+        // Atualizar o texto apenas se os pontos dispon√≠veis tiverem mudado
+        if (availablePoints != lastPoints)
+        {
+            pointsText.text = "Available Points: " + availablePoints.ToString();
+            lastPoints = availablePoints;
+        }
+    }
+}
