@@ -85,11 +85,11 @@ public class HighscoreController : MonoBehaviour
         // unset.
         HighscoreList highscoreList = JsonUtility.FromJson<HighscoreList>(PlayerPrefs.GetString("gameScore", "{}"));
 
-        // A null result falls back to an empty list so the caller can append.
+        // A null result or an unset list falls back to an empty list so the caller can append.
         if (highscoreList == null)
         {
             return new List<HighscoreData>();
         }
-        return highscoreList.highscoreData;
+        return highscoreList.highscoreData ?? new List<HighscoreData>();
     }
 }

@@ -1,0 +1,7 @@
+/// <summary>
+/// Build indexes of the scenes loaded by number.
+/// </summary>
+public enum SceneIndex
+{
+  GameScreen = 1
+}
