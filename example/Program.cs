@@ -69,7 +69,7 @@ public static class Program
                 Play(float.Parse(last));
                 return;
             case "hold":
-                Host.Keys.UnionWith(words[1].Split('+').Select(Enum.Parse<KeyCode>));
+                Host.Keys.UnionWith(words[1].Split('+').Select(Enum.Parse<KeyCode>).ToArray());
                 Play(float.Parse(last));
                 Host.Keys.Clear();
                 return;
