@@ -37,7 +37,8 @@ public class GameOver : MonoBehaviour
     public static bool IsGameOver { get; private set; }
 
     /// <summary>
-    /// A duplicate is destroyed before it can hook its button or hide its screen.
+    /// A duplicate is destroyed before it can hook its button or hide its screen. A new game's
+    /// instance starts with the game not over.
     /// </summary>
     private void Awake()
     {
@@ -48,6 +49,7 @@ public class GameOver : MonoBehaviour
         }
 
         Instance = this;
+        IsGameOver = false;
         gameOverScreen.SetActive(false);
         mainMenuButton.onClick.AddListener(GoToMainMenu);
     }

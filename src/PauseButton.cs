@@ -66,6 +66,8 @@ public class PauseButton : MonoBehaviour
         }
 
         Instance = this;
+        // A new game starts unpaused, also when the last one was left paused at game over.
+        IsPaused = false;
         currentImage = GetComponent<Image>();
     }
 

@@ -357,20 +357,21 @@ public class ShipAttributes : MonoBehaviour
             regenTimer = 0;
         }
 
-        // Apply rest of the damage to the ship's health
-        if (incomingDamage > 0)
+        // Apply rest of the damage to the ship's health; a ship already at zero awaiting its
+        // destroy, e.g. hit by two bullets in one frame, does not die twice.
+        if (incomingDamage > 0 && shipCurrentHealth > 0)
         {
             shipCurrentHealth -= incomingDamage;
             if (shipCurrentHealth <= 0)
             {
                 // Health is clamped at zero so the display never shows a negative value.
                 shipCurrentHealth = 0;
-                // A tagged ship status controller must exist in the scene, also when an enemy
-                // dies.
-                GameObject.FindWithTag("Ship Status Controller").GetComponent<ShipStatusController>().UpdateHealth(shipCurrentHealth, shipMaxHealth);
                 Instantiate(explosionPrefab, transform.position, Quaternion.identity);
                 if (!isEnemy)
                 {
+                    // Only the player's death reaches the health display, through the tagged ship
+                    // status controller that must exist in the scene.
+                    GameObject.FindWithTag("Ship Status Controller").GetComponent<ShipStatusController>().UpdateHealth(shipCurrentHealth, shipMaxHealth);
                     // Game over is started before the ship object is destroyed, and runs on the
                     // handler that survives scene loads.
                     GameOverHandler.Instance.InitiateGameOver();

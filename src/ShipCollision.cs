@@ -81,8 +81,8 @@ public class ShipCollision : MonoBehaviour
             float timer = 0;
             while(timer < pushDuration)
             {
-                // Translate moves in local space, so a rotated ship is pushed along its own axes.
-                rb.transform.Translate(pushDirection * pushForce * Time.deltaTime);
+                // The direction is in world space, so the push is too, also for a rotated ship.
+                rb.transform.Translate(pushDirection * pushForce * Time.deltaTime, Space.World);
                 timer += Time.deltaTime;
                 yield return null;
             }

@@ -34,9 +34,10 @@ public class ShipToggle : MonoBehaviour
       int index = i;
       // The group is removed so this class alone enforces single selection.
       shipToggles[i].group = null;
-      shipToggles[i].onValueChanged.AddListener(isOn => ToggleValueChanged(isOn, index));
-      // All start off so that LoadSelectedShip's switch-on fires the change event.
+      // All start off, before the listener is added, so that a toggle that starts on does not
+      // select and save its ship, and LoadSelectedShip's switch-on fires the change event.
       shipToggles[i].isOn = false;
+      shipToggles[i].onValueChanged.AddListener(isOn => ToggleValueChanged(isOn, index));
     }
   }
 

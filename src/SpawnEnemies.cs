@@ -66,9 +66,10 @@ public class SpawnEnemies : MonoBehaviour
         {
           // Call ScaleAttributes periodically based on TimeInSeconds
           int timeScalingFactor = Mathf.FloorToInt(timerController.TimeInSeconds / timeToScale);
-          // Reduce spawn rate while keeping maxSpawnInterval above minSpawnInterval
-          minSpawnInterval = Mathf.Max(10, (int)(minSpawnInterval / spawnScaleFactor));
-          maxSpawnInterval = Mathf.Max(20, (int)(minSpawnInterval / spawnScaleFactor));
+          // Reduce spawn intervals down to one second while keeping maxSpawnInterval above
+          // minSpawnInterval
+          minSpawnInterval = Mathf.Max(1, (int)(minSpawnInterval / spawnScaleFactor));
+          maxSpawnInterval = Mathf.Max(minSpawnInterval + 1, (int)(maxSpawnInterval / spawnScaleFactor));
           newEnemy.ScaleAttributes(timeScalingFactor);
         }
 

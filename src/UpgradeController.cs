@@ -111,8 +111,8 @@ public class UpgradeController : MonoBehaviour
     RectTransform buttonRectTransform = skillButton.GetComponent<RectTransform>();
     // A left pivot makes the button grow rightward only.
     buttonRectTransform.pivot = new Vector2(0, 0.5f); // Garantir que apenas a extremidade direita se move para frente
-    // The width is the larger of the text width and the current width, minus 100, so calling this
-    // again can shrink the button.
-    buttonRectTransform.sizeDelta = new Vector2(Mathf.Max(textSize.x, buttonRectTransform.sizeDelta.x) - buttonPadding, textSize.y); // Verificar tamanho determinado
+    // The width is the larger of the text width plus 100 and the current width, so the button only
+    // grows.
+    buttonRectTransform.sizeDelta = new Vector2(Mathf.Max(textSize.x + buttonPadding, buttonRectTransform.sizeDelta.x), textSize.y); // Verificar tamanho determinado
   }
 }

@@ -176,6 +176,12 @@ namespace UnityEngine
         }
     }
 
+    public enum Space
+    {
+        World,
+        Self
+    }
+
     /// <summary>
     /// A 2D transform: rotation is about z only.
     /// </summary>
@@ -218,7 +224,7 @@ namespace UnityEngine
 
         public Vector3 up => Rotate(Vector3.up, WorldAngle);
 
-        public void Translate(Vector3 translation) => position += Rotate(translation, WorldAngle);
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self) => position += relativeTo == Space.World ? translation : Rotate(translation, WorldAngle);
 
         public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
 

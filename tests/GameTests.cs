@@ -45,11 +45,28 @@ public class GameTests : Play
         Quiet();
         More("wait 26");
         UnityEngine.Object.FindObjectOfType<SpawnEnemies>().SetSpawningActive(true);
-        // Spawns come 10 to 19 seconds apart, so this brings exactly one.
+        // The next spawn comes 9 to 18 seconds after the first, and any later one before 50 s.
         More("wait 19.5");
-        ShipAttributes enemy = Host.Objects.Select(g => g.GetComponent<ShipAttributes>()).Single(s => s != null && s.isEnemy);
-        Assert.Equal(30 * 1.075f, enemy.MaxHealth, 3);
-        Assert.Equal(0.5f * 1.035f, enemy.AttackSpeed, 3);
+        ShipAttributes[] enemies = Host.Objects.Select(g => g.GetComponent<ShipAttributes>()).Where(s => s != null && s.isEnemy).ToArray();
+        Assert.NotEmpty(enemies);
+        Assert.All(enemies, enemy =>
+        {
+            Assert.Equal(30 * 1.075f, enemy.MaxHealth, 3);
+            Assert.Equal(0.5f * 1.035f, enemy.AttackSpeed, 3);
+        });
+    }
+
+    [Fact]
+    public void EnemySpawnsOnHardComeSoonerEachTimeDownToOneASecond()
+    {
+        Saved(("gameLevel", 1));
+        Run("click Start");
+        UnityEngine.Object.Destroy(GameObject.Find("Player Ship"));
+        // Hard starts at 4 to 13 seconds after the first spawn, one less each time, so by 90 s it is 1.
+        More("wait 95");
+        Host.Objects.Where(g => g.name is "Enemy A" or "Enemy B").ToList().ForEach(g => UnityEngine.Object.Destroy(g));
+        More("wait 4.5");
+        Assert.InRange(Host.Objects.Count(g => g.name is "Enemy A" or "Enemy B"), 4, 5);
     }
 
     [Fact]
@@ -176,7 +193,12 @@ public class GameTests : Play
     {
         Saved(("gameLevel", 1));
         Run("click Start", "wait 2");
-        Player.TakeDamage(1000);
+        // Two hits in one frame end the game once; an enemy dying after that leaves the health shown.
+        ShipAttributes player = Player;
+        player.TakeDamage(1000);
+        player.TakeDamage(1000);
+        More("wait 0.1");
+        Spawn(EnemyPrefabs[0], -1, 3).GetComponent<ShipAttributes>().TakeDamage(30);
         string screen = More("wait 0.5");
         Assert.DoesNotContain("Game Over Text", screen);
         Assert.Contains("Health: \"0/100\"", screen);
@@ -186,9 +208,14 @@ public class GameTests : Play
         More("wait 1");
         Assert.Equal(time, UnityEngine.Object.FindObjectOfType<TimerController>().TimeInSeconds);
         Assert.Equal((int)(time * 20), Points);
-        screen = More("click Main Menu");
+        screen = More("hold Escape 0.1", "click Main Menu");
         Assert.Contains($"\"Top 5 Highscores: | Time: {time}s - Difficulty: Hard - Ignored Upgrades: No\"", screen);
         Assert.Contains($"\"Available Points: {(int)(time * 20)}\"", screen);
+        // A new game is neither over nor paused, so Pause pauses it.
+        screen = More("click Start", "click Pause", "wait 1");
+        Assert.False(GameOver.IsGameOver);
+        Assert.Contains("Paused: \"Paused\"", screen);
+        Assert.Contains("Clock: \"00:00\"", screen);
     }
 
     [Fact]
