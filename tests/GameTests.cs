@@ -64,9 +64,9 @@ public class GameTests : Play
         UnityEngine.Object.Destroy(GameObject.Find("Player Ship"));
         // Hard starts at 4 to 13 seconds after the first spawn, one less each time, so by 90 s it is 1.
         More("wait 95");
-        Host.Objects.Where(g => g.name is "Enemy A" or "Enemy B").ToList().ForEach(g => UnityEngine.Object.Destroy(g));
+        DestroyEnemies();
         More("wait 4.5");
-        Assert.InRange(Host.Objects.Count(g => g.name is "Enemy A" or "Enemy B"), 4, 5);
+        Assert.InRange(Enemies.Length, 4, 5);
     }
 
     [Fact]

@@ -21,6 +21,10 @@ public abstract class Play
 
     protected static GameObject[] EnemyPrefabs => UnityEngine.Object.FindObjectOfType<SpawnEnemies>().enemiesPrefabs;
 
+    protected static GameObject[] Enemies => Host.Objects.Where(g => g.name is "Enemy A" or "Enemy B").ToArray();
+
+    protected static void DestroyEnemies() => Enemies.ToList().ForEach(g => UnityEngine.Object.Destroy(g));
+
     protected static GameObject EnemyBullet => EnemyPrefabs[0].GetComponent<ShipAttributes>().BulletPrefab;
 
     // What an earlier run left saved.
@@ -69,7 +73,7 @@ public abstract class Play
     {
         Run("click Start");
         UnityEngine.Object.FindObjectOfType<SpawnEnemies>().SetSpawningActive(false);
-        Host.Objects.Where(g => g.name is "Enemy A" or "Enemy B").ToList().ForEach(g => UnityEngine.Object.Destroy(g));
+        DestroyEnemies();
         More("wait 0.1");
     }
 
