@@ -10,9 +10,9 @@ public class AutoShootStraight : MonoBehaviour
   private SpawnStatus spawnStatus;
   private TimerController timerController;
 
-  public Transform firePoint; // Define a posi√ß√£o onde o bullet √© instanciado
-  public float spacingFactor; // Fator de espa√ßamento
-  public float offsetY; // Desloca√ß√£o ao longo do eixo Y
+  public Transform firePoint; // Define a posição onde o bullet é instanciado
+  public float spacingFactor; // Fator de espaçamento
+  public float offsetY; // Deslocação ao longo do eixo Y
 
   private float fireTimer;
   private const float timeToScale = 25f;
@@ -36,11 +36,11 @@ public class AutoShootStraight : MonoBehaviour
       {
         for (int i = 0; i < shipAttributes.Bullets; i++)
         {
-          // Calcula a posi√ß√£o do bullet
+          // Calcula a posição do bullet
           Vector3 bulletPosition = firePoint.position + Vector3.Cross(firePoint.up, Vector3.forward) * (i - (shipAttributes.Bullets - 1) / 2f) * spacingFactor;
-          bulletPosition.y -= offsetY; // Aplica a desloca√ß√£o vertical
+          bulletPosition.y -= offsetY; // Aplica a deslocação vertical
 
-          // Cria uma nova inst√¢ncia da prefab do bullet na posi√ß√£o calculada
+          // Cria uma nova instância da prefab do bullet na posição calculada
           GameObject bullet = Instantiate(shipAttributes.BulletPrefab, bulletPosition, Quaternion.Euler(0, 0, shipAttributes.BulletPrefab.transform.eulerAngles.z));
 
           BulletAttributes bulletScript = bullet.GetComponent<BulletAttributes>();

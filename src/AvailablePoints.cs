@@ -7,13 +7,13 @@ using TMPro;
 /// </summary>
 public class AvailablePoints : MonoBehaviour
 {
-    public TextMeshProUGUI pointsText; // Caixa de texto para exibir os pontos dispon√≠veis
+    public TextMeshProUGUI pointsText; // Caixa de texto para exibir os pontos disponíveis
 
     /// <summary>
     /// Starts at -1, which a saved total never equals on first read, so the first Update always
     /// writes the text.
     /// </summary>
-    private int lastPoints = -1; // Armazena o √∫ltimo n√∫mero de pontos exibidos
+    private int lastPoints = -1; // Armazena o último número de pontos exibidos
 
     void Start()
     {
@@ -23,10 +23,10 @@ public class AvailablePoints : MonoBehaviour
 
     void Update()
     {
-        // Obter o n√∫mero de pontos dispon√≠veis do PlayerPrefs
+        // Obter o número de pontos disponíveis do PlayerPrefs
         int availablePoints = PlayerPrefs.GetInt("availablePoints", 0);
 
-        // Atualizar o texto apenas se os pontos dispon√≠veis tiverem mudado
+        // Atualizar o texto apenas se os pontos disponíveis tiverem mudado
         if (availablePoints != lastPoints)
         {
             pointsText.text = "Available Points: " + availablePoints.ToString();

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class IgnoreUpgradesToggle : MonoBehaviour
 {
-  public Toggle ignoreUpgradesToggle; // Refer√™ncia ao Toggle
+  public Toggle ignoreUpgradesToggle; // Referência ao Toggle
 
   void Start()
   {

@@ -8,21 +8,21 @@ using TMPro;
 /// </summary>
 public class UpgradeController : MonoBehaviour
 {
-  public Slider skillSlider; // Refer√™ncia para o slider do skill
-  public Button skillButton; // Refer√™ncia para o bot√£o compra
-  public TextMeshProUGUI skillLevelText; // Refer√™ncia para o indicador do total de upgrades do skill
-  public TextMeshProUGUI skillButtonText; // Refer√™ncia para o texto do bot√£o compra
+  public Slider skillSlider; // Referência para o slider do skill
+  public Button skillButton; // Referência para o botão compra
+  public TextMeshProUGUI skillLevelText; // Referência para o indicador do total de upgrades do skill
+  public TextMeshProUGUI skillButtonText; // Referência para o texto do botão compra
   /// <summary>
   /// The slider's maximum and the purchase limit both come from this value.
   /// </summary>
-  public int maxUpgrades = 5; // N√∫mero m√°ximo de upgrades
+  public int maxUpgrades = 5; // Número máximo de upgrades
   public string skillKey; // Chave para identificar o skill em PlayerPrefs
   public int baseUpgradeCost;  // Custo inicial do upgrade
   public float upgradeCostMultiplier;  // Multiplicador para aumentar o custo de cada upgrade
 
   private int skillLevel; // Total de upgrades feitos
-  private int upgradeCost; // Custo para o pr√≥ximo upgrade
-  private string originalSkillLevelText; // Armazena o texto original antes da edi√ß√£o
+  private int upgradeCost; // Custo para o próximo upgrade
+  private string originalSkillLevelText; // Armazena o texto original antes da edição
 
   void Start()
   {
@@ -32,7 +32,7 @@ public class UpgradeController : MonoBehaviour
     // Inicializar o custo de upgrade com o valor base
     upgradeCost = baseUpgradeCost;
 
-    // Ajustar o custo de upgrade com base no n√≠vel de upgrade salvo
+    // Ajustar o custo de upgrade com base no nível de upgrade salvo
     for (int i = 0; i < skillLevel; i++)
     {
       // The stored level is replayed through the same rounding used when buying, so the cost
@@ -48,23 +48,23 @@ public class UpgradeController : MonoBehaviour
     skillSlider.value = skillLevel;
 
     // Atualizar o estado inicial da UI
-    UpdateUI(PlayerPrefs.GetInt("availablePoints", 0)); // Passar os pontos dispon√≠veis para atualiza√ß√£o inicial
+    UpdateUI(PlayerPrefs.GetInt("availablePoints", 0)); // Passar os pontos disponíveis para atualização inicial
   }
 
   public void BuySkill()
   {
     int availablePoints = PlayerPrefs.GetInt("availablePoints", 0);
 
-    // Verificar se o jogador tem pontos suficientes e o custo do upgrade √© v√°lido
+    // Verificar se o jogador tem pontos suficientes e o custo do upgrade é válido
     if (availablePoints >= upgradeCost && skillLevel < maxUpgrades)
     {
       // Aumentar o total de upgrades do jogador
       skillLevel++;
 
-      // Deduzir o custo do upgrade dos pontos dispon√≠veis
+      // Deduzir o custo do upgrade dos pontos disponíveis
       availablePoints -= upgradeCost;
 
-      // Aumentar o custo do pr√≥ximo upgrade usando Mathf.CeilToInt para arredondar para cima
+      // Aumentar o custo do próximo upgrade usando Mathf.CeilToInt para arredondar para cima
       upgradeCost = Mathf.CeilToInt(upgradeCost * upgradeCostMultiplier);
 
       // Salvar os pontos atualizados em PlayerPrefs
@@ -84,27 +84,27 @@ public class UpgradeController : MonoBehaviour
   {
     if (skillLevel >= maxUpgrades)
     {
-      skillButton.interactable = false; // Desativar a interatividade do bot√£o
+      skillButton.interactable = false; // Desativar a interatividade do botão
       // At max the button image is hidden and only the label is left.
-      skillButton.GetComponent<Image>().enabled = false; // Esconder o bot√£o
-      skillButtonText.text = "Max Level"; // Atualizar o texto do bot√£o
+      skillButton.GetComponent<Image>().enabled = false; // Esconder o botão
+      skillButtonText.text = "Max Level"; // Atualizar o texto do botão
     }
     else
     {
-      // Atualizar a interatividade do bot√£o com base nos pontos dispon√≠veis
+      // Atualizar a interatividade do botão com base nos pontos disponíveis
       skillButton.interactable = (availablePoints >= upgradeCost);
-      skillButton.GetComponent<Image>().enabled = true; // Mostrar o bot√£o
-      skillButtonText.text = "Buy (" + upgradeCost.ToString() + ")"; // Atualizar o texto do bot√£o
+      skillButton.GetComponent<Image>().enabled = true; // Mostrar o botão
+      skillButtonText.text = "Buy (" + upgradeCost.ToString() + ")"; // Atualizar o texto do botão
       UpdateButtonSize();
     }
 
-    // Atualizar o texto do n√≠vel de upgrade do skill
+    // Atualizar o texto do nível de upgrade do skill
     skillLevelText.text = originalSkillLevelText + $" {skillLevel}/{maxUpgrades}";
   }
 
   private void UpdateButtonSize()
   {
-    float buttonPadding = 100; // Comprimento extra do bot√£o para crescimento horizontal
+    float buttonPadding = 100; // Comprimento extra do botão para crescimento horizontal
 
     Vector2 textSize = new Vector2(skillButtonText.preferredWidth, skillButtonText.preferredHeight);
 
