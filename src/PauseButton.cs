@@ -2,12 +2,10 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
+/// This class handles the pause button click events.
 /// The button's image is swapped between the paused and in-game sprites.
 /// </summary>
 [RequireComponent(typeof(Image))]
-/// <summary>
-/// This class handles the pause button click events.
-/// </summary>
 public class PauseButton : MonoBehaviour
 {
     /// <summary>

@@ -16,22 +16,22 @@ public class ShipShoot : MonoBehaviour
     private float fireTimer;
 
     /// <summary>
-    /// A Phase 2 attribute which holds ship damage scaling ratios.
+    /// The bullet damage for each upgrade level.
     /// </summary>
     private int[] bulletDamageLevels = { 10, 12, 14, 16, 18, 20, 22, 24, 26, 28, 30 };
 
     /// <summary>
-    /// A Phase 2 attribute which holds ship speed scaling ratios.
+    /// The bullet speed for each upgrade level.
     /// </summary>
     private float[] bulletSpeedLevels = { 2.0f, 2.2f, 2.4f, 2.6f, 2.8f, 3.0f, 3.2f, 3.4f, 3.6f, 3.8f, 4.0f };
 
     /// <summary>
-    /// A Phase 2 attribute which holds ship size scaling ratios.
+    /// The bullet size for each upgrade level.
     /// </summary>
     private float[] bulletSizeLevels = { 1.0f, 1.1f, 1.2f, 1.3f, 1.4f, 1.5f, 1.6f, 1.7f, 1.8f, 1.9f, 2.0f };
 
     /// <summary>
-    /// A Phase 2 attribute which holds the firePoint of the spaceship.
+    /// The firePoint of the spaceship.
     /// </summary>
     public Transform firePoint;
 
