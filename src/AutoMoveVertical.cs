@@ -27,11 +27,8 @@ public class AutoMoveVertical : MonoBehaviour
       // Get Move Speed from ShipAttributes
       float moveSpeed = shipAttributes.MoveSpeed;
 
-      // Calculate new position
-      Vector3 newPosition = transform.position;
-
-      // Moves along z, which does not shift a ship in a 2D view.
-      newPosition = transform.position + Vector3.forward * moveSpeed * Time.deltaTime;
+      // Calculate new position; it moves along z, which does not shift a ship in a 2D view.
+      Vector3 newPosition = transform.position + Vector3.forward * moveSpeed * Time.deltaTime;
       transform.position = newPosition;
 
       moveDownTimer += Time.deltaTime;

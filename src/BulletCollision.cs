@@ -55,7 +55,7 @@ public class BulletCollision : MonoBehaviour
             enemyBulletInfo.TakeDamage(collidedBulletInfo.Damage);
             return;
         }
-        else if (collider2D.gameObject.layer == LayerMask.NameToLayer("Shield") && GetComponent<BulletAttributes>().gameObject.layer != LayerMask.NameToLayer("Ship"))
+        else if (collider2D.gameObject.layer == LayerMask.NameToLayer("Shield") && gameObject.layer != LayerMask.NameToLayer("Ship"))
         {
             HandleCollision(collider2D, enemyBulletInfo, collider2D.GetComponentInParent<ShipAttributes>());
         }

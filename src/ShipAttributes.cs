@@ -251,11 +251,10 @@ public class ShipAttributes : MonoBehaviour
     {
         // Only the player looks up the camera shake and the shield sounds; enemies play at most
         // the hit sound.
-        GameObject shieldBreakAudioSourceObject;
         if (!isEnemy)
         {
             cameraTremor = FindObjectOfType<CameraTremor>();
-            shieldBreakAudioSourceObject = GameObject.Find("Shield Break Sound");
+            GameObject shieldBreakAudioSourceObject = GameObject.Find("Shield Break Sound");
             if (shieldBreakAudioSourceObject != null)
             {
                 shieldBreakAudioSource = shieldBreakAudioSourceObject.GetComponent<AudioSource>();

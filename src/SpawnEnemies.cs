@@ -54,7 +54,7 @@ public class SpawnEnemies : MonoBehaviour
         float enemySize = enemyRenderer.bounds.size.x;
 
         // Generate a random position for the enemy within the camera's viewport taking the ship size in mind
-        float randomX = Random.Range(Camera.main.ViewportToWorldPoint(new Vector3(0, 0, z: 10)).x + (enemySize / 2), Camera.main.ViewportToWorldPoint(new Vector3(1, 0, 10)).x - (enemySize / 2));
+        float randomX = Random.Range(Camera.main.ViewportToWorldPoint(new Vector3(0, 0, 10)).x + (enemySize / 2), Camera.main.ViewportToWorldPoint(new Vector3(1, 0, 10)).x - (enemySize / 2));
         // Viewport y 1.1 puts the spawn just above the top edge, so AutoMoveAfterSpawn brings it
         // in.
         Vector3 spawnPosition = new Vector3(randomX, Camera.main.ViewportToWorldPoint(new Vector3(0, 1.1f, 10)).y, 0);
