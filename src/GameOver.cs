@@ -67,7 +67,7 @@ public class GameOver : MonoBehaviour
         onGameOverChanged?.Invoke(IsGameOver);
         // The saved difficulty and upgrade flag come from the stored preferences, defaulting to
         // zero.
-        highscoreController.SaveHighscore(timerController.TimeInSeconds, PlayerPrefs.GetInt("gameLevel", 0), PlayerPrefs.GetInt("ignoreUpgrades", 0));
+        highscoreController.SaveHighscore(timerController.TimeInSeconds, PlayerPrefs.GetInt("gameLevel", (int)LevelType.Normal), PlayerPrefs.GetInt("ignoreUpgrades", 0));
     }
 
     /// <summary>

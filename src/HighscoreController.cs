@@ -69,7 +69,7 @@ public class HighscoreController : MonoBehaviour
         int availablePoints = PlayerPrefs.GetInt("availablePoints", 0);
         // Difficulty 0 earns 15 points per second survived and any other level 20, e.g. 42.5
         // seconds at level 1 gives 850.
-        int multiFactor = PlayerPrefs.GetInt("gameLevel", 0) == 0 ? 15 : 20;
+        int multiFactor = PlayerPrefs.GetInt("gameLevel", (int)LevelType.Normal) == (int)LevelType.Normal ? 15 : 20;
         float awardedPoints = timeInSeconds * multiFactor;
         // The fractional part of the award is dropped.
         PlayerPrefs.SetInt("availablePoints", availablePoints + (int)awardedPoints);

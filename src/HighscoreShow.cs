@@ -67,7 +67,7 @@ public class HighscoreShow : MonoBehaviour
     // Format highscore entry
     string ignoreUpgradesText = highscoreData.ignoreUpgrades > 0 ? "Yes" : "No";
     // Any value other than 0 is shown as Hard.
-    string difficultyText = highscoreData.gameDifficulty == 0 ? "Normal" : "Hard";
+    string difficultyText = highscoreData.gameDifficulty == (int)LevelType.Normal ? "Normal" : "Hard";
 
     // The time is printed as stored, with no rounding or minute formatting.
     return $"Time: {highscoreData.timeInSeconds}s - Difficulty: {difficultyText} - Ignored Upgrades: {ignoreUpgradesText}";

@@ -13,11 +13,11 @@ public class LevelToggle : MonoBehaviour
   void Start()
   {
     // Load the level state from PlayerPrefs
-    int gameLevel = PlayerPrefs.GetInt("gameLevel", 0);
+    int gameLevel = PlayerPrefs.GetInt("gameLevel", (int)LevelType.Normal);
 
     // Set the toggle states
-    normalToggle.isOn = gameLevel == 0;
-    hardToggle.isOn = gameLevel == 1;
+    normalToggle.isOn = gameLevel == (int)LevelType.Normal;
+    hardToggle.isOn = gameLevel == (int)LevelType.Hard;
 
     // Ensure that one is always selected
     if (!normalToggle.isOn && !hardToggle.isOn)
@@ -47,7 +47,7 @@ public class LevelToggle : MonoBehaviour
     {
       // Setting the other toggle off calls this again for it, which then changes nothing.
       otherToggle.isOn = false;
-      PlayerPrefs.SetInt("gameLevel", changedToggle == normalToggle ? 0 : 1);
+      PlayerPrefs.SetInt("gameLevel", changedToggle == normalToggle ? (int)LevelType.Normal : (int)LevelType.Hard);
       PlayerPrefs.Save(); // Save the changes
     }
   }

@@ -26,7 +26,7 @@ public class TMPTextAnimation : MonoBehaviour, IPointerEnterHandler, IPointerExi
   {
     // Stops any fade still running so two coroutines never write the same fields.
     StopAllCoroutines(); // Stop any ongoing animations
-    StartCoroutine(AnimateText(highlightColor, transitionDuration, transitionDuration)); // Animate to highlight color and outline
+    StartCoroutine(AnimateText(highlightColor, 0.2f, transitionDuration)); // Animate to highlight color and outline
   }
 
   public void OnPointerExit(PointerEventData eventData)
