@@ -42,7 +42,7 @@ public class BulletCollision : MonoBehaviour
             return;
         }
 
-        BulletAttributes enemyBulletInfo = GetComponent<BulletAttributes>();
+        BulletAttributes bulletInfo = GetComponent<BulletAttributes>();
         BulletAttributes collidedBulletInfo = collider2D.GetComponent<BulletAttributes>();
         // Bullet against bullet: each side runs this handler and damages only itself, so both take
         // damage exactly once.
@@ -52,16 +52,16 @@ public class BulletCollision : MonoBehaviour
             {
                 shieldCollisionAudioSource.PlayOneShot(shieldCollisionSound);
             }
-            enemyBulletInfo.TakeDamage(collidedBulletInfo.Damage);
+            bulletInfo.TakeDamage(collidedBulletInfo.Damage);
             return;
         }
         else if (collider2D.gameObject.layer == LayerMask.NameToLayer("Shield") && gameObject.layer != LayerMask.NameToLayer("Ship"))
         {
-            HandleCollision(collider2D, enemyBulletInfo, collider2D.GetComponentInParent<ShipAttributes>());
+            HandleCollision(collider2D, bulletInfo, collider2D.GetComponentInParent<ShipAttributes>());
         }
         else
         {
-            HandleCollision(collider2D, enemyBulletInfo, collider2D.GetComponent<ShipAttributes>());
+            HandleCollision(collider2D, bulletInfo, collider2D.GetComponent<ShipAttributes>());
         }
     }
 

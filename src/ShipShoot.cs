@@ -61,9 +61,9 @@ public class ShipShoot : MonoBehaviour
             {
                 // Bullets are spread sideways and centred on the fire point, e.g. 3 bullets sit at
                 // -1, 0 and 1 times the spacing.
-                Vector3 offset = firePoint.position + Vector3.Cross(firePoint.up, Vector3.forward) * (i - (shipAttributes.Bullets - 1) / 2.0f) * spacingFactor;
-                offset.y += offsetY;
-                GameObject bullet = Instantiate(shipAttributes.BulletPrefab, offset, firePoint.rotation);
+                Vector3 bulletPosition = firePoint.position + Vector3.Cross(firePoint.up, Vector3.forward) * (i - (shipAttributes.Bullets - 1) / 2.0f) * spacingFactor;
+                bulletPosition.y += offsetY;
+                GameObject bullet = Instantiate(shipAttributes.BulletPrefab, bulletPosition, firePoint.rotation);
 
                 // Check if bullet has BulletAttributes
                 BulletAttributes bulletAttributes = bullet.GetComponent<BulletAttributes>();
