@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// </summary>
 public class GenerateBackground : MonoBehaviour
 {
-  // New variables for random prefab spawning
+  // Variables for random prefab spawning
   public GameObject[] randomPrefabs; // Array of random prefabs to spawn
   public float prefabSpeed;  // Scroll speed
   public float minSpawnDelay; // Min time between spawns
