@@ -167,7 +167,7 @@ namespace UnityEngine
                     b.awoken = true;
                     Send(b, "Awake");
                 }
-                if (!b.running && b.gameObject.activeInHierarchy && !b.destroyed)
+                if (!b.running)
                 {
                     b.running = true;
                     Send(b, "OnEnable");
