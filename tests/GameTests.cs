@@ -47,7 +47,7 @@ public class GameTests : Play
         UnityEngine.Object.FindObjectOfType<SpawnEnemies>().SetSpawningActive(true);
         // The next spawn comes 9 to 18 seconds after the first, and any later one before 50 s.
         More("wait 19.5");
-        ShipAttributes[] enemies = Host.Objects.Select(g => g.GetComponent<ShipAttributes>()).Where(s => s != null && s.isEnemy).ToArray();
+        ShipAttributes[] enemies = Enemies.Select(g => g.GetComponent<ShipAttributes>()).ToArray();
         Assert.NotEmpty(enemies);
         Assert.All(enemies, enemy =>
         {
