@@ -86,10 +86,6 @@ public class HighscoreController : MonoBehaviour
         HighscoreList highscoreList = JsonUtility.FromJson<HighscoreList>(PlayerPrefs.GetString("gameScore", "{}"));
 
         // A null result or an unset list falls back to an empty list so the caller can append.
-        if (highscoreList == null)
-        {
-            return new List<HighscoreData>();
-        }
-        return highscoreList.highscoreData ?? new List<HighscoreData>();
+        return highscoreList?.highscoreData ?? new List<HighscoreData>();
     }
 }
